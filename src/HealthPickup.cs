@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class HealthPickup : MonoBehaviour {
+
+public int health_gain = 20;
+
+void OnTriggerEnter (Collider other) {
+	if(other.CompareTag("Player")) {
+		Transform player_trans = GameObject.FindWithTag("Player").transform;
+		Health player_ent = (Health)player_trans.GetComponent("Health");
+
+		// Compared against a fixed 100. A player at or above it leaves the pack in place.
+		if(player_ent.health >= 100) return;
+		// The stat counts only packs actually used, since the check above returns first.
+		other.BroadcastMessage("Add_HealthPack");
+		player_trans.SendMessage("GainHealth", health_gain);
+
+		if(transform.parent) Destroy(transform.parent.gameObject);
+		else Destroy(gameObject);
+		}
+	}
+
+}
