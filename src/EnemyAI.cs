@@ -71,11 +71,11 @@ public class EnemyAI : MonoBehaviour
 			
 			// Difficulty 1 doubles the aim spread (0.5 becomes 1.0) and 3 halves it (0.5 becomes
 			// 0.25). Any other value leaves it unchanged.
-			if(RuntimeMembers.NumberEquals(RuntimeMembers.Get(sc, "Difficulty"), 1)){
+			if(RuntimeMembers.NumberEquals(RuntimeMembers.Get(sc, "dv"), 1)){
 				print("Accuracy Decreased");
 				accuracy_change *= 2;
 			}
-			if(RuntimeMembers.NumberEquals(RuntimeMembers.Get(sc, "Difficulty"), 3)){
+			if(RuntimeMembers.NumberEquals(RuntimeMembers.Get(sc, "dv"), 3)){
 				accuracy_change /= 2;
 				print("Accuracy Increased!");
 			}

@@ -42,7 +42,7 @@ public class PlayerChangeGuns : MonoBehaviour {
 			var gun1 = (GameObject)Instantiate(Gun1, PlayersHand.position, PlayersHand.rotation);
 			gun1.transform.parent = PlayersHand;
 			PlayersGun = gun1;
-			dynamic temp = PlayersGun.GetComponent("Gun Script");
+			dynamic temp = PlayersGun.GetComponent("GunBase");
 			// Rotate runs before Translate, so the offset is applied along the rotated axes.
 			gun1.transform.Rotate(temp.gun_rotation);	//cosmetic stable location for  gun
 			gun1.transform.Translate(temp.gun_position);
@@ -52,7 +52,7 @@ public class PlayerChangeGuns : MonoBehaviour {
 			var gun2 = (GameObject)Instantiate(Gun2, PlayersHand.position, PlayersHand.rotation);
 			gun2.transform.parent = PlayersHand;
 			PlayersGun = gun2;
-			dynamic temp = PlayersGun.GetComponent("Gun Script");
+			dynamic temp = PlayersGun.GetComponent("GunBase");
 			gun2.transform.Rotate(temp.gun_rotation);
 			gun2.transform.Translate(temp.gun_position);
 		}
@@ -67,7 +67,7 @@ public class PlayerChangeGuns : MonoBehaviour {
 			RaycastHit hit;
 			if( Physics.Raycast( ray, out hit, PickUp_Dist, layerMask ) ){				//Raycast
 			if(hit.collider.tag=="Gun"){											//If there is a gun
-				dynamic temp = hit.collider.GetComponent("Gun Script");
+				dynamic temp = hit.collider.GetComponent("GunBase");
 				ChangeGun(temp.gun_type);											//Change gun
 				var playerEnt = GameObject.FindGameObjectWithTag("Player");
 				// The key is sent before the pickup is destroyed, while temp still points at a

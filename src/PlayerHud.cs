@@ -32,9 +32,9 @@ void OnGUI () {
 	PlayerChangeGuns  changegunscript = (PlayerChangeGuns) GetComponent(typeof(PlayerChangeGuns));
 
 	GameObject CurrentGun = changegunscript.PlayersGun;
-	// The component is found by the string name "Gun Script". ammo_loaded is read by reflection,
+	// The component is found by the string name "GunBase". ammo_loaded is read by reflection,
 	// so any component with a public ammo_loaded field works.
-	Component currentgunscript = CurrentGun ? CurrentGun.GetComponent("Gun Script") : null;
+	Component currentgunscript = CurrentGun ? CurrentGun.GetComponent("GunBase") : null;
 	
 	GameObject Player = GameObject.FindGameObjectWithTag("MainCamera");
 	PlayerGrenade playergrenadescript = (PlayerGrenade) Player.GetComponent("PlayerGrenade");

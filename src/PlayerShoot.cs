@@ -31,7 +31,7 @@ public class PlayerShoot : MonoBehaviour {
 		gun_object=GunDetail.PlayersGun;
 		dynamic GunScript = null;
 		if(gun_object)
-			GunScript = gun_object.GetComponent("Gun Script");
+			GunScript = gun_object.GetComponent("GunBase");
 		// Fire rate is read from the gun when the shot starts; swapping guns mid-wait does not
 		// change it.
 		yield return new WaitForSeconds (GunScript.shot_speed);
@@ -45,7 +45,7 @@ public class PlayerShoot : MonoBehaviour {
 		gun_object=GunDetail.PlayersGun;
 		dynamic GunScript = null;
 		if(gun_object)
-			GunScript = gun_object.GetComponent("Gun Script");
+			GunScript = gun_object.GetComponent("GunBase");
 		if(audio&&reload_snd)
 			audio.PlayOneShot(reload_snd);
 		yield return new WaitForSeconds (GunScript.reload_speed);
@@ -102,7 +102,7 @@ public class PlayerShoot : MonoBehaviour {
 			gun_object=GunDetail.PlayersGun;
 			dynamic GunScript = null;
 			if(gun_object){
-				GunScript = gun_object.GetComponent("Gun Script");
+				GunScript = gun_object.GetComponent("GunBase");
 				// A gun without a scope never calls stop_scope, so it keeps whatever field of view
 				// the previous gun left.
 				if (GunScript.hasScope==true){				//Checking whether the gun the player is holding has a zoom function

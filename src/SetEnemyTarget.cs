@@ -7,7 +7,7 @@ public class SetEnemyTarget : MonoBehaviour
     
     public void OnTriggerEnter (Collider other) {
     
-        object sc = CharacterModel.GetComponent("FPS AI");
+        object sc = CharacterModel.GetComponent("EnemyAI");
         // Only layers 8 and 10 count. A different layer makes the object an enemy; the same layer
         // with the Player tag makes it the one to follow.
         if (other.gameObject.layer == 8 || other.gameObject.layer == 10) //check to see if it's in my enemy layers

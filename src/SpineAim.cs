@@ -9,9 +9,9 @@ public class SpineAim : MonoBehaviour
 	public void LateUpdate()
 	{
 		if(target == null){
-			// Fetches the target from the "FPS AI" component only while none is set, and keeps it
+			// Fetches the target from the "EnemyAI" component only while none is set, and keeps it
 			// afterwards.
-			object sc = GetComponent("FPS AI");
+			object sc = GetComponent("EnemyAI");
 			if((Transform)RuntimeMembers.Get(sc, "target") != null)
 				target = (Transform)RuntimeMembers.Get(sc, "target");
 		}
