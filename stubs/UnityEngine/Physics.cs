@@ -174,8 +174,8 @@ namespace UnityEngine
 			return stoppers;
 		}
 
-		/// <summary>Moves the rigidbodies under gravity, then tells of new contacts and of triggers
-		/// entered and left.</summary>
+		/// <summary>Moves the rigidbodies under gravity, each stopping at what it hits, then tells of
+		/// new contacts and of triggers entered and left.</summary>
 		internal static void Step()
 		{
 			var contacts = new HashSet<(Collider, Collider)>();
@@ -188,12 +188,11 @@ namespace UnityEngine
 					body.transform.position += motion;
 					continue;
 				}
-				var wanted = motion;
 				foreach(var c in Sweep(body.collider, ref motion))
+				{
 					contacts.Add((body.collider, c));
-				for(int axis = 0; axis < 3; axis++)
-					if(motion[axis] != wanted[axis])
-						body.velocity[axis] = 0;
+					body.velocity = Vector3.zero;
+				}
 			}
 			foreach(var (a, b) in contacts.Except(touching))
 			{

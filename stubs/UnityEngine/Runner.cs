@@ -90,12 +90,13 @@ namespace UnityEngine
 					GUI.click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 					Frame();
 					GUI.click = null;
+					Frame();
 					break;
 				case "goto": Walk(new Vector3(Number(1), Number(2), Number(3))); break;
 				case "turn": GameObject.FindWithTag("Player").transform.eulerAngles = new Vector3(Number(1), Number(2), Number(3)); break;
 				case "screen":
 					foreach(var (kind, rect, text) in GUI.screen)
-						output.WriteLine($"{kind} {rect.x:0.#} {rect.y:0.#} {rect.width:0.#} {rect.height:0.#} {text}");
+						output.WriteLine($"{kind} {rect.x:0.#} {rect.y:0.#} {rect.width:0.#} {rect.height:0.#} {text.Replace("\n", "\\n")}");
 					break;
 				case "quit": quit = true; break;
 				default: output.WriteLine("unknown command " + line); break;
@@ -103,11 +104,12 @@ namespace UnityEngine
 			return !quit;
 		}
 
-		/// <summary>Walks the player toward the point, a quarter unit a frame, until there or stopped.</summary>
+		/// <summary>Walks the player toward the point, a quarter unit a frame, until there or stopped
+		/// for two frames.</summary>
 		static void Walk(Vector3 target)
 		{
 			var player = GameObject.FindWithTag("Player");
-			while(player && !quit)
+			for(int stopped = 0; player && !quit && stopped < 2;)
 			{
 				var controller = (CharacterController)player.GetComponent(typeof(CharacterController));
 				var from = player.transform.position;
@@ -116,8 +118,7 @@ namespace UnityEngine
 					break;
 				controller.Move(way.magnitude > 0.25f ? way.normalized * 0.25f : way);
 				Frame();
-				if(player && Vector3.Distance(player.transform.position, from) < 0.001f)
-					break;
+				stopped = Vector3.Distance(player.transform.position, from) < 0.001f ? stopped + 1 : 0;
 			}
 		}
 
