@@ -23,9 +23,8 @@ public class ElevatorScript : MonoBehaviour {
 		if(other.CompareTag("Player")){
 			
 			Transform player = other.transform;
-			// The player's parent is the trigger, not Elevator, so this test never matches and the
-			// player stays attached after leaving.
-			if(player.parent == Elevator)
+			// OnTriggerEnter made the trigger the player's parent, so that is what lets go.
+			if(player.parent == transform)
 				player.parent = null;
 			
 		}

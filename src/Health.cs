@@ -144,9 +144,8 @@ public class Health : MonoBehaviour {
 		// The float is cut to int after subtracting, so 0.9 damage on 100 health leaves 99.
 		health=(int)(health-damage);
 		if (health<=0){
-			if (gameObject.CompareTag("NPC")){
-				// Only objects tagged NPC add a kill, while the shooter damages objects tagged
-				// Enemy.
+			if (gameObject.CompareTag("Enemy")){
+				// Objects tagged Enemy, the ones the shooter damages, add a kill.
 				player_ent.BroadcastMessage("Add_Kill");
 			}
 			KillSelf();
