@@ -262,7 +262,6 @@ public static class Levels
 		var soldier = Fighter("Soldier", -14, 8, "Untagged", 8, hit);
 		soldier.AutoTargetPlayer = false;
 		soldier.friendlytarget = player.transform;
-		soldier.speed = 1.5f;
 		soldier.attack_dist = 8;
 		soldier.minimalDistance = 1.5f;
 		soldier.maximalDistance = 3;
@@ -285,6 +284,7 @@ public static class Levels
 		rifle.hit_particle = hit;
 		rifle.gun_object = Thing("Sniper rifle", -19.7f, 1.2f, -19.5f, post.transform);
 		rifle.Zoom_bmp = Art("sniper zoom");
+		rifle.ammo_loaded = rifle.ammo_clip_size = 5;
 		var target = Thing("Sniper target", -20, 1.5f, -12, tag: "Enemy");
 		Box<Collider>(target, 1, 2, 1);
 		target.AddComponent<Health>().health = 1000;

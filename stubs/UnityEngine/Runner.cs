@@ -78,6 +78,7 @@ namespace UnityEngine
 					Input.held.Add(rest);
 					Frame();
 					Input.held.Remove(rest);
+					Frame();
 					break;
 				case "click":
 					var button = GUI.screen.FindIndex(e => e.kind == "Button" && e.text == rest);
@@ -125,7 +126,7 @@ namespace UnityEngine
 		static void Frame()
 		{
 			frame++;
-			Time.now += Time.deltaTime;
+			Time.now += 0.02 * Time.timeScale;
 			Time.real += 0.02;
 			var live = objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			foreach(var behaviour in live.Where(b => !b.started))
@@ -140,14 +141,15 @@ namespace UnityEngine
 			}
 			Each(live, "Update");
 			foreach(var routine in routines.ToList())
+				// Times are compared to a ten-thousandth of a second, as frames add up in floating point.
 				if(!routine.owner)
 					routines.Remove(routine);
-				else if(Time.now >= routine.at && frame >= routine.frame && !Step(routine))
+				else if(Time.now + 1e-4 >= routine.at && frame >= routine.frame && !Step(routine))
 					routines.Remove(routine);
 			Each(live, "LateUpdate");
 			GUI.Begin();
 			Each(live, "OnGUI");
-			foreach(var due in doomed.Where(d => d.at <= Time.now).ToList())
+			foreach(var due in doomed.Where(d => d.at <= Time.now + 1e-4).ToList())
 			{
 				doomed.Remove(due);
 				Remove(due.obj);
