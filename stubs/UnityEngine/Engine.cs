@@ -44,7 +44,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Once, Loop }
 	public enum ScaleMode { StretchToFill, ScaleToFit }
 
 	/// <summary>Lines and icons are drawn by the editor only; none runs here.</summary>
