@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 
-		public Vector2(float x, float y)
+		internal Vector2(float x, float y)
 		{
 			this.x = x;
 			this.y = y;
@@ -62,7 +62,7 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w)
+		internal Quaternion(float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;
@@ -154,7 +154,7 @@ namespace UnityEngine
 	{
 		public float r, g, b;
 
-		public Color(float r, float g, float b)
+		internal Color(float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
