@@ -63,11 +63,13 @@ public static class Levels
 		return Object.Prefab(particle);
 	}
 
-	static GameObject Dropped(string name)
+	/// <summary>A gun that falls from the hand; it can be taken up again.</summary>
+	static GameObject Dropped(string name, int type)
 	{
-		var gun = Thing(name, 0, 0, 0);
+		var gun = Thing(name, 0, 0, 0, tag: "Gun");
 		Box<Collider>(gun, 0.3f, 0.3f, 0.8f);
 		gun.AddComponent<Rigidbody>();
+		gun.AddComponent<GunBase>().gun_type = type;
 		return Object.Prefab(gun);
 	}
 
@@ -198,9 +200,9 @@ public static class Levels
 		shoot.GunCamera = Thing("Gun camera", 0, 1.5f, 0, camera.transform).AddComponent<Camera>();
 		var guns = camera.AddComponent<PlayerChangeGuns>();
 		guns.Gun1 = Gun(1);
-		guns.Gun1_Rigid = Dropped("Gun 1 dropped");
+		guns.Gun1_Rigid = Dropped("Gun 1 dropped", 1);
 		guns.Gun2 = Gun(2);
-		guns.Gun2_Rigid = Dropped("Gun 2 dropped");
+		guns.Gun2_Rigid = Dropped("Gun 2 dropped", 2);
 		guns.PlayersHand = hand;
 		var grenades = camera.AddComponent<PlayerGrenade>();
 		grenades.projectile = thrown;

@@ -124,12 +124,10 @@ public class EnemyAI : MonoBehaviour
 		float temp = UnityEngine.Random.Range(-accuracy_change, accuracy_change);
 		rayDirection += new Vector3(temp, temp, temp);
 		
+		// The shooting flag is set whether or not the ray hits, so a miss waits the fire interval too.
+		shooting = true;
 		if(Physics.Raycast(transform.position, rayDirection, out hit, 1000))
 		{
-		    // The shooting flag is set only when the ray hits something, so a miss lets
-		    // FixedUpdate start another shot on the next step.
-		    shooting = true;
-		    
 		    StartCoroutine(MuzzleFlash());
 		    
 		    if(hit.rigidbody){
@@ -154,11 +152,11 @@ public class EnemyAI : MonoBehaviour
 		    	// Instanciate the hit particle at the position and align to the normal at the hit surface.
 		   		Instantiate(hit_particle, hit.point, Quaternion.LookRotation(hit.normal));
 		    }
+		}
 		    
 		    // This wait is the fire interval; no new shot starts until shooting is false again.
 		    yield return new WaitForSeconds(shot_speed);
 		    	shooting = false;
-		}
 	}
 	
 	/// <summary>
@@ -239,12 +237,12 @@ public class EnemyAI : MonoBehaviour
 				RaycastHit hit;
 				Vector3 direction = target.position - transform.position;
 				
-				// The return value is ignored. If the ray hits nothing, hit.collider is null and
-				// the next line throws.
+				// The return value is ignored; a ray that hits nothing leaves hit.collider null, and
+				// the target counts as out of sight.
 				Physics.Raycast(transform.position, direction, out hit, 1000);
 				
 				// Player visible
-				if(hit.collider.gameObject.layer != gameObject.layer && (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 10))
+				if(hit.collider && hit.collider.gameObject.layer != gameObject.layer && (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 10))
 				{
 					visual_confirmation = true;
 				    flanking = false;
@@ -279,6 +277,8 @@ public class EnemyAI : MonoBehaviour
 					// The local move vector is turned into world space after the branch; a flank
 					// moves sideways by flankingDir units per second.
 					moveDirection = transform.TransformDirection(moveDirection);
+					// Stops the gunshot clip started in Shoot once the character runs on.
+					audio.Stop();
 					
 				}else{
 
@@ -288,9 +288,6 @@ public class EnemyAI : MonoBehaviour
 						StartCoroutine(Shoot());
 				
 					moveDirection = Vector3.zero;
-					// Stops the gunshot clip started in Shoot, so the sound is cut each step while
-					// standing to fire.
-					audio.Stop();
 				       
 					Character_model.animation.CrossFade("shoot", shot_speed);
 

@@ -38,6 +38,8 @@ public int giveKey = 0;
 public bool WallObstruction = false;
 
 public Vector3 wallMove = new Vector3(0,0,0); 
+private Vector3 gun_origin, gun_to;
+private float wall_time;
 
 void Start () {
 	// Hidden at start so the flash shows only during MuzzleFlash.
@@ -79,15 +81,15 @@ void CheckforWalls () {
 	// Detects only surfaces within 1 unit of the screen-centre ray.
 	if(Physics.Raycast(ray, out hit, 1)) {
 		print("See a Wall");
-		Vector3 gun_origin = Vector3.zero;
-	 	Vector3 gun_to = Vector3.zero;
-		// The start and target points are taken only on the first detection.
+		// The start and target points, and the time the move starts, are taken only on the first
+		// detection.
 		if(WallObstruction == false) {
 			gun_origin = transform.position;
 			gun_to = transform.position - wallMove;
+			wall_time = Time.time;
 			}
 		WallObstruction = true;
-		transform.position = Vector3.Slerp(gun_origin, gun_to, Time.time);
+		transform.position = Vector3.Slerp(gun_origin, gun_to, Time.time - wall_time);
 		}
 	}
 

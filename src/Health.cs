@@ -54,8 +54,7 @@ public class Health : MonoBehaviour {
 			var player=GameObject.FindGameObjectWithTag("Player");
 			WaveControl temp=(WaveControl)player.GetComponent("WaveControl");
 			// Every non-player death lowers the player's wave count; at exactly zero the next wave
-			// starts, so a count already at zero or a double kill goes negative and never triggers
-			// it.
+			// starts, so a count already at zero goes negative and never triggers it.
 			temp.EnemysInWave-=1;
 			if(temp.EnemysInWave==0){
 				player.SendMessage("NextWave",1);
@@ -123,6 +122,9 @@ public class Health : MonoBehaviour {
 	 **/
 	public virtual void   ApplyDamage (float damage){
 		if (gameObject.CompareTag("Player")&&godMode==true)
+			return ;
+		// Already dead, as when a second hit comes in the same frame before the destroy.
+		if (health<=0)
 			return ;
 		if (gameObject.CompareTag("Player")){
 			if (GameObject.FindWithTag("DifficultyController")){

@@ -9,8 +9,8 @@ void OnTriggerEnter (Collider other) {
 		Transform player_trans = GameObject.FindWithTag("Player").transform;
 		Health player_ent = (Health)player_trans.GetComponent("Health");
 
-		// Compared against a fixed 100. A player at or above it leaves the pack in place.
-		if(player_ent.health >= 100) return;
+		// A player at full health leaves the pack in place.
+		if(player_ent.health >= player_ent.health_max) return;
 		// The stat counts only packs actually used, since the check above returns first.
 		other.BroadcastMessage("Add_HealthPack");
 		player_trans.SendMessage("GainHealth", health_gain);

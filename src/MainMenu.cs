@@ -120,6 +120,10 @@ public void OnGUI (){
 					 load_level();
 				 }
 		 }
+	 } else if (story_on) {
+		 // With no story texture assigned, the chosen level must still load.
+		 story_on=false;
+		 load_level();
 	 }
 	 
 	 int GametitleX =  (Screen.width/2)- (Gametitle_width/2);

@@ -15,10 +15,12 @@ public class MusicFader : MonoBehaviour {
 				// Fading in starts from LowestVol, so the volume drops at once before rising.
 				audio.volume=LowestVol;
 				FadeIn=true;
+				FadeOut=false;
 			}
 	/** Fades the music out to the lowest volume*/
 	public virtual void  FadeOutMusic (){
 				FadeOut=true;
+				FadeIn=false;
 	}
 	public virtual void  Update (){
 		// Each step may pass the target by up to FadeSpeed times one frame's delta; the flag

@@ -59,7 +59,7 @@ public class PlayerChangeGuns : MonoBehaviour {
 	}
 	/** Raycasts and picks up nearby new weapon or key*/
 	public virtual void  Update (){
-		if (Input.GetButton("Activate")) {										//Default 'E'
+		if (Input.GetButtonDown("Activate")) {										//Default 'E'
 			var layerMask= 1<<8;
 			// Everything except layer 8 is hit by the pickup ray.
 			layerMask = ~layerMask;

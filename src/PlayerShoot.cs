@@ -103,14 +103,15 @@ public class PlayerShoot : MonoBehaviour {
 			dynamic GunScript = null;
 			if(gun_object){
 				GunScript = gun_object.GetComponent("GunBase");
-				// A gun without a scope never calls stop_scope, so it keeps whatever field of view
-				// the previous gun left.
+				// A gun without a scope zooms out, so no zoom is left from the previous gun.
 				if (GunScript.hasScope==true){				//Checking whether the gun the player is holding has a zoom function
 					if (Input.GetButton("Fire2") && reloading==false)
 						start_scope();
 					else
 						stop_scope();
 				}
+				else
+					stop_scope();
 				if (Input.GetButton("Reload")==true && reloading==false){	//Reloads the gun
 					reloading=true;
 					StartCoroutine(Reload_wait());

@@ -49,6 +49,9 @@ public class CombatTests
 		Assert.NotNull(Find("Grenade pickup"));
 		Play("goto 8 1 6", "wait 2");
 		Face(Find("Enemy").transform.position);
+		// A shot and then the soldier's leave the enemy less health than the blast's first hit, so
+		// its second hit, through the sensor, lands on a dead enemy.
+		Play("key Fire1");
 		Assert.Contains("Grenade Thrown", Play("hold Grenade", "wait 0.3", "release Grenade", "wait 0.1"));
 		Assert.DoesNotContain("Grenade Thrown", Play("hold Grenade", "wait 0.3", "release Grenade", "wait 0.1"));
 		Assert.Contains("Grenades: 9", Play("screen"));
@@ -56,6 +59,8 @@ public class CombatTests
 		Assert.Null(Find("Enemy"));
 		Assert.NotNull(Find("Explosion"));
 		Assert.Equal(1, Get<StatsScreen>("Stats").Grenade_score);
+		Assert.Equal(1, Get<StatsScreen>("Stats").Kills_score);
+		Assert.Single(Runner.objects, go => go.name == "Ragdoll");
 		Assert.Contains("sound: grenade gained", Play("goto 3 1 -4"));
 		Assert.Null(Find("Grenade pickup"));
 		Assert.Contains("Grenades: 10", Play("screen"));
@@ -64,7 +69,7 @@ public class CombatTests
 	[Fact]
 	public void AnEnemyRunsAtThePlayerThenStandsAndShootsAimingItsSpine()
 	{
-		Arena();
+		Arena("Simple");
 		Play("goto 8 1 6", "wait 0.3");
 		var enemy = Get<EnemyAI>("Enemy");
 		Assert.Same(Player.transform, enemy.target);
@@ -74,6 +79,9 @@ public class CombatTests
 		Assert.InRange(Vector3.Distance(enemy.transform.position, Player.transform.position), 5.5f, 6);
 		Assert.True(Get<Health>("Player").health < 100);
 		Assert.Same(Player.transform, Get<SpineAim>("Enemy").target);
+		// A shot that hits nothing still waits the fire interval.
+		var shots = Enumerable.Range(0, 500).Select(_ => Play("wait 0.02").Contains("sound: Enemy shot")).ToList();
+		Assert.DoesNotContain(true, shots.Zip(shots.Skip(1), (shot, next) => shot && next));
 	}
 
 	[Fact]
@@ -194,6 +202,13 @@ public class CombatTests
 		Assert.InRange(enemy.health, 32, 50);
 		Assert.Contains("sound: reload", Play("release Fire2", "hold Fire1", "wait 5.1"));
 		Assert.Contains("Ammo: 5", Play("release Fire1", "wait 3", "screen"));
+		// Taking up gun 1 again while zoomed lets the view out.
+		Play("goto -4 1 3");
+		Face(Find("Gun 1 dropped").transform.position);
+		Play("hold Fire2", "wait 0.1", "key Activate");
+		Assert.Equal("Gun 1", Get<PlayerChangeGuns>("Camera").PlayersGun.name);
+		Assert.Contains("crosshair", Play("wait 5.1", "screen"));
+		Assert.Equal(60, Get<Camera>("Camera").fieldOfView);
 	}
 
 	[Fact]

@@ -32,6 +32,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void WithNoStoryScreenTheChosenDifficultyStartsTheArenaAtOnce()
+	{
+		Start();
+		Get<MainMenu>("Main Camera").StoryScreen = null;
+		Play("wait 3.1", "click Start", "click Normal", "wait 0.1");
+		Assert.NotNull(Player);
+	}
+
+	[Fact]
 	public void AfterTheGameTheStatisticsShowThenTheMenu()
 	{
 		Arena();

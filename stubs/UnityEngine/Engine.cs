@@ -37,6 +37,7 @@ namespace UnityEngine
 
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 		public static bool GetButton(string buttonName) => held.Contains(buttonName);
+		public static bool GetButtonDown(string buttonName) => held.Contains(buttonName) && !last.Contains(buttonName);
 		public static bool GetButtonUp(string buttonName) => last.Contains(buttonName) && !held.Contains(buttonName);
 		public static bool GetKeyDown(KeyCode key) => held.Contains(key.ToString()) && !last.Contains(key.ToString());
 		public static bool anyKey => held.Count > 0;
