@@ -145,7 +145,7 @@ namespace UnityEngine
 				yield return t;
 		}
 
-		/// <summary>Whether the two boxes overlap on every axis but the one given.</summary>
+		/// <summary>Whether the two boxes overlap on every axis but the one given (-1: on every axis).</summary>
 		internal static bool Across(Collider a, Collider b, int axis) => Enumerable.Range(0, 3)
 			.All(i => i == axis || a.min[i] < b.max[i] - skin && a.max[i] > b.min[i] + skin);
 
@@ -204,7 +204,7 @@ namespace UnityEngine
 			var all = All;
 			var overlaps = new HashSet<(Collider, Collider)>(
 				from trigger in all where trigger.isTrigger
-				from mover in all where mover != trigger && (mover is CharacterController || mover.rigidbody) && Enumerable.Range(0, 3).All(i => trigger.min[i] < mover.max[i] && trigger.max[i] > mover.min[i])
+				from mover in all where mover != trigger && (mover is CharacterController || mover.rigidbody) && Across(trigger, mover, -1)
 				select (trigger, mover));
 			foreach(var (trigger, mover) in overlaps.Except(inside))
 				Tell(trigger, mover, "OnTriggerEnter");
